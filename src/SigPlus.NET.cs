@@ -94,8 +94,7 @@ namespace AxSIGSIGNLib
         public virtual bool GetSignature()
         {
             if (ocx == null) throw new InvalidActiveXStateException("GetSignature", ActiveXInvokeKind.MethodInvoke);
-            bool RetVal = ocx.GetSignature();
-            return RetVal;
+            return ocx.GetSignature();
         }
 
         /// <summary>
